@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Models
+{
+    /// <summary>
+    /// Returns the key used later to restore this save.
+    /// </summary>
+    public class CloudSaveResponse
+    {
+        public string RestoreKey { get; set; }
+    }
+}
