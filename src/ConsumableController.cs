@@ -1,5 +1,7 @@
 using Assets.Data;
 using Assets.Models;
+using Assets.Scripts.ScriptableObjects;
+using Assets.Utils;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,7 +8,7 @@ using Memory.Models;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
-using Rarity = Memory.DataManagers.Rarity;
+using Rarity = Memory.Models.RarityEnum;
 
 /// <summary>
 /// Drives the deck-building screen. Weapon cards live in ActiveDeck.items while editing; the two
@@ -91,7 +91,7 @@ public class DeckSceneController : MonoBehaviour
         ActiveDeck.Description = StateManager.Instance.player.Decks[deckNumber].Description;
         // Only weapons go into ActiveDeck.items, so the rule checks and card counts in VerifyDeck
         // see weapons alone.
-        var items = StateManager.Instance.player.Decks[deckNumber].items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Weapon).ToList();
+        var items = StateManager.Instance.player.Decks[deckNumber].items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Card).ToList();
         ActiveDeck.items.AddRange(items);
         var consumables = StateManager.Instance.player.Decks[deckNumber].items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Consumable).ToList();
         // The first two consumables found fill the two slots in list order; any further

@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.Scripts.Models;
 using Assets.Utils;
 using Memory.DataManagers;
+using Memory.Models;
 using UnityEngine;
 
 /// <summary>
@@ -54,7 +55,7 @@ public class DeckSliderController : MonoBehaviour
         }
         _items = new List<GameObject>();
         // Cards are ordered by GradeID, highest first.
-        var list = deck.items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Weapon).OrderByDescending(x=>x.GradeID).ToList();
+        var list = deck.items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Card).OrderByDescending(x=>x.GradeID).ToList();
         // Content width is one card slot per card plus 20, less 1400 for the view already on
         // screen; with width 200, margin 20 and 10 cards, that is 2220 - 1400 = 820.
         var width = (list.Count * (this.width + margin)) + 20f - 1400f;

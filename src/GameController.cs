@@ -10,10 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using static Assets.Scripts.Data.StatusEffects;
-using static Assets.Scripts.Global.Enums;
-using static Memory.Data.Enums;
-using static Memory.Models.Enums;
 
 
 public class GameController : MonoBehaviour
@@ -317,7 +313,7 @@ public class GameController : MonoBehaviour
     {
         var player = StateManager.Instance.gameVariables.player;
 
-        var revive = StateManager.Instance.gameVariables.consumables.Where(x => x.Key.ItemClass.ItemClassID == (int)ItemClassEnum.Revival && x.Value > 0).ToList();
+        var revive = StateManager.Instance.gameVariables.consumables.Where(x => x.Key.ItemClass.ItemClassID == (int)ItemClassEnum.Revive && x.Value > 0).ToList();
 
         if (revive.Count>0)
         {

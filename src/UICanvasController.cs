@@ -181,7 +181,7 @@ public class UICanvasController : MonoBehaviour
         Panel.SetActive(false);
     }
 
-    public void SetDisplayText(string text, float time)
+    public void SetDisplayText(string text, float time = 1.5f)
     {
         DisplayText.text = text; 
         DisplayText.gameObject.SetActive(true);

@@ -370,14 +370,14 @@ namespace Assets.Data
 
         /// <summary>
         /// Always grants exactly one talisman whatever number is, and skips classes the player
-        /// already owns. Summon_Talisman draws common or uncommon; other summons draw rare or epic.
+        /// already owns. Common_Talisman draws common or uncommon; other summons draw rare or epic.
         /// </summary>
         private List<PlayerItem> TalismanSummon(SummonItemModel item, int number)
         {
             var items = StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.SubType().ItemTypeID == item.ItemTypeID).ToList();
             var player = StateManager.Instance.player;
             ItemClassModel playerItem = null;
-            if (item.SummonItemID == (int)SummonItemEnum.Summon_Talisman) {
+            if (item.SummonItemID == (int)SummonItemEnum.Common_Talisman) {
                 items = items.Where(x=>x.RarityID==(int)RarityEnum.Common || x.RarityID==(int)RarityEnum.Uncommon).ToList();
             } else {
                 items = items.Where(x => x.RarityID == (int)RarityEnum.Rare || x.RarityID == (int)RarityEnum.Epic).ToList();

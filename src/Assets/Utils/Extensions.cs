@@ -1,6 +1,5 @@
 namespace Assets.Utils
 {
-    using Assets.Scripts.Lobby;
     using Assets.Scripts.Models;
     using Memory.DataManagers;
     using Memory.Models;

@@ -29,7 +29,7 @@ namespace Memory.Models
 
         public List<ItemClassEffectModel> ItemClassEffects { get; set; } = new List<ItemClassEffectModel>();
 
-        public ItemClassModel(int itemclassid, int rarityid, int? itemsubtypeid, string spritefilename, decimal startvalue, decimal endvalue, decimal? cooldownstart, decimal? cooldownend, string itemname, int? currencytypeid, int? cost, int? imageindex, int? valuestep, decimal? cooldownstep, string description)
+        public ItemClassModel(int itemclassid, int rarityid, int? itemsubtypeid, string spritefilename, decimal startvalue, decimal endvalue, decimal? cooldownstart, decimal? cooldownend, string itemname, int? currencytypeid = null, int? cost = null, int? imageindex = null, int? valuestep = null, decimal? cooldownstep = null, string description = null)
         {
             this.ItemClassID = itemclassid;
             this.RarityID = rarityid;

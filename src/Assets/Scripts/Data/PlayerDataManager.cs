@@ -173,7 +173,7 @@ namespace Assets.Scripts.Data
         /// Adds qty to each mission of this type whose target equals missqty, or that resets daily.
         /// Clear_Level missions finish on any call; other missions cap CompleteQty at their target.
         /// </summary>
-        public void UpdateDaily(MissionTypeEnum missionType, int missqty, int qty)
+        public void UpdateDaily(MissionTypeEnum missionType, int missqty, int qty = 1)
         {
             var missions = Assets.Utils.StateManager.Instance.dataManager.MissionData.Data.Where(x => x.MissionTypeID == (int)missionType && (x.Qty == missqty || x.ResetTime == 1)).ToList();
             foreach (var mission in missions)

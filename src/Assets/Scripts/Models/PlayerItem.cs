@@ -101,7 +101,7 @@ namespace Assets.Scripts.Models
         public bool IsWeapon()
         {
             return
-                ItemClass.ItemSubTypeID == (int)ItemSubTypeEnum.Broadsword ||
+                ItemClass.ItemSubTypeID == (int)ItemSubTypeEnum.Sword ||
                 ItemClass.ItemSubTypeID == (int)ItemSubTypeEnum.Axe ||
                 ItemClass.ItemSubTypeID == (int)ItemSubTypeEnum.Mace ||
                 ItemClass.ItemSubTypeID == (int)ItemSubTypeEnum.Dagger ||

@@ -1,6 +1,4 @@
 using Assets.Scripts.Data;
-using Assets.Scripts.UI.Controllers;
-using Assets.Scripts.UI.Controllers.Panels;
 using Assets.Scripts.Utils;
 using Memory.Models;
 using System;
@@ -8,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
-using Assets.Scripts.UI.Controllers.Modals;
 using UnityEngine.Events;
 using Assets.Scripts.Models;
 using Assets.Scripts.Classes;
@@ -211,6 +208,10 @@ namespace Memory.Models
     /// </summary>
     public enum ItemClassEnum
     {
+        /// <summary>
+        /// No item class has this id.
+        /// </summary>
+        EquipmentSlot = 0,
         Short_Sword = 3,
         Hammer = 4,
         Fork = 5,
