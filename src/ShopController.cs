@@ -94,7 +94,8 @@ public class ShopController : MonoBehaviour
         // panel on every shop visit, until "confirmlegendary" sets LegPickReceived.
         if (StateManager.Instance.player.LegPickPurchased && !StateManager.Instance.player.LegPickReceived)
         {
-            LegendaryPack();
+            legPick = true;
+            legPanel.SetActive(true);
         }
 
         SetButtons(StateManager.Instance.ShopScreen);

@@ -109,6 +109,7 @@ public class SummonItemController : MonoBehaviour, IItemController
 
     private void SetSummon(bool active)
     {
+        _summonActive = active;
         inSummon = active;
         SummonSceneController.Instance.InSummon = active;
     }
@@ -191,7 +192,7 @@ public class SummonItemController : MonoBehaviour, IItemController
         }
         if (e.Action == "summoncancel")
         {
-            _summonActive = false;
+            SetSummon(false);
         }
     }
 
