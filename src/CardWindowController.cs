@@ -179,6 +179,8 @@ public class CardWindowController : MonoBehaviour
 
         // For example, 10 cards with across = 4 give ceil(2.5) = 3 rows.
         int rows = Mathf.CeilToInt((float)Cards.Count / (float)across);
+        // Reading Cards may have rebuilt the list and loaded it already through ApplyFilters.
+        ClearLoadedCards();
 
         float neededHeight = rows * (height + margin + 5f) + 20 + 70 + rows * 3;
 

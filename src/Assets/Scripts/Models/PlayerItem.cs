@@ -74,10 +74,9 @@ namespace Assets.Scripts.Models
         {
             get
             {
-                if (_grade == null)
+                if (_grade == null || _grade.GradeID != GradeID)
                 {
-                    // The cached grade is not refreshed when GradeID changes, so a later GradeID
-                    // change still returns the old grade.
+                    // The cached grade is looked up again when GradeID changes, as on evolve.
                     _grade = Assets.Utils.StateManager.Instance.dataManager.GradeData.Data.Where(x => x.GradeID == GradeID).FirstOrDefault();
                 }
                 return _grade;
