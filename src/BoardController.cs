@@ -80,7 +80,8 @@ public class BoardController : MonoBehaviour
         var cards = GameObject.FindGameObjectsWithTag("Card");
         foreach (GameObject card in cards)
         {
-            if (!card.CardController().Staged)
+            // A card flipped before the peek stays face up, waiting for its pair.
+            if (!card.CardController().Staged && card != flippedCard)
             {
                 card.CardController().ChangeState(false);
             }
@@ -101,9 +102,37 @@ public class BoardController : MonoBehaviour
         this.cards = newCards;
     }
 
+    /// <summary>
+    /// Matches up to number pairs still on the board (not a card flipped and waiting for its
+    /// pair) as if the player had flipped them: each stages its card, or plays it past three
+    /// staged, and counts down the board.
+    /// </summary>
     public void Match(int number)
     {
+        var pairs = GameObject.FindGameObjectsWithTag("Card").Where(x => !x.CardController().Staged && x != flippedCard)
+            .GroupBy(x => x.CardController().cardModel.UniqueID).Where(x => x.Count() == 2).Take(number).ToList();
+        foreach (var pair in pairs)
+        {
+            var card = pair.First();
+            Destroy(pair.Last());
+            remainingCards--;
+            if (cards.Count > 3)
+            {
+                StateManager.Instance.gameVariables.gameController.PlayCard(card);
+            }
+            else
+            {
+                PositionStagedCard(cards.Count, card);
+                cards.Add(card);
+                card.CardController().Stage();
+                StateManager.Instance.gameVariables.player.ItemStaged(card.CardController().cardModel);
+            }
+        }
 
+        if (remainingCards == 0)
+        {
+            this.CreateBoard();
+        }
     }
 
     public void Scramble()
@@ -255,6 +284,7 @@ public class BoardController : MonoBehaviour
 
                 Vector2 pos = new Vector2(startPos.x + (cardDims.x * x) + (xMargin * x), startPos.y + (cardDims.y * y * -1) + (margin * y * -1));
                 var obj = Instantiate(_cardInfoObj);
+                obj.tag = "Card";
 
                 obj.transform.position = pos;
                 obj.CardController().cardModel = randomCards[ix];
