@@ -31,7 +31,10 @@ public class gameSceneTestController : MonoBehaviour
         }
 
         DeckManager.Instance.SetGameDeck(StateManager.Instance.player.Decks[0]);
-        LevelLogic.InitializeLevel(1);
+        // Level 1 is set on the GameVariables that the battle's scripts filled in their Awake;
+        // LevelLogic.InitializeLevel(1) would replace them and drop the controllers and the deck.
+        StateManager.Instance.gameVariables.LevelRange = LevelRangeDataManager.GetById(1);
+        StateManager.Instance.gameVariables.Level = 1;
         StateManager.Instance.gameVariables.gameController.StartLevel();
     }
 
