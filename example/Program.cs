@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
         EngineHost.Start("TitleScreen");
         SceneManager.sceneLoaded += (scene, mode) =>
@@ -27,7 +27,8 @@ public static class Program
         game.AddComponent<SoundController>();
         game.AddComponent<AdController>();
         game.AddComponent<IAPController>();
-        game.AddComponent<HttpClientController>();
+        // The inspector's server address: the cloud server stand-in's, when one is given.
+        game.AddComponent<HttpClientController>().baseAddress = args.Length > 0 ? args[0] : null;
         new GameObject("Canvas").AddComponent<UICanvasController>();
         new GameObject("TitleScreen").AddComponent<TitleScreenController>();
         var continueButton = new GameObject("ContinueButton");

@@ -31,32 +31,6 @@ public class CloudTests : IDisposable
     public void Dispose() => server.StopAsync().Wait();
 
     /// <summary>
-    /// The StartScreen's main screen as the scene holds it (also used by DebugTests).
-    /// </summary>
-    internal static MainScreenController MakeMainScreen()
-    {
-        var main = new GameObject("MainScreen").AddComponent<MainScreenController>();
-        main.EnergyObject = new GameObject("Energy");
-        main.LevelText = new GameObject("Level");
-        main.XPBoost = new GameObject("XPBoost");
-        main.RewardBoost = new GameObject("RewardBoost");
-        main.MissionAlert = new GameObject("MissionAlert");
-        main.CloudSavePanel = new GameObject("CloudSavePanel");
-        main.Platinum = new GameObject("Platinum");
-        main.Platinum.AddComponent<ResourceDisplayController>().Resource = DropItemEnum.Platinum;
-        main.Gold = new GameObject("Gold");
-        main.Gold.AddComponent<ResourceDisplayController>().Resource = DropItemEnum.Coins;
-        main.PlayButton = new GameObject("PlayButton");
-        main.CardsButton = new GameObject("CardsButton");
-        main.DeckButton = new GameObject("DeckButton");
-        main.SummonButton = new GameObject("SummonButton");
-        main.StoreButton = new GameObject("StoreButton");
-        main.MissionButton = new GameObject("MissionButton");
-        main.VersionText = new GameObject("VersionText");
-        return main;
-    }
-
-    /// <summary>
     /// Starts the game on the StartScreen with the server's address in the inspector field, makes
     /// the main screen with its cloud save panel and opens the panel.
     /// </summary>
@@ -65,7 +39,7 @@ public class CloudTests : IDisposable
         Game.Start("StartScreen");
         HttpClientController.Instance.baseAddress = address;
         before?.Invoke(StateManager.Instance.player);
-        var main = MakeMainScreen();
+        var main = Game.MakeMainScreen();
         main.CloudSavePanel.SetActive(false);
         var cloud = main.CloudSavePanel.AddComponent<CloudSaveController>();
         cloud.ErrorText = Child(main.CloudSavePanel, "ErrorText");

@@ -19,7 +19,7 @@ public class DebugTests
         // The log of a fresh process: earlier tests ran in this one.
         StateManager.Instance.LogMessages.Clear();
         Debug.Log("before debug");
-        var main = CloudTests.MakeMainScreen();
+        var main = Game.MakeMainScreen();
         var test = new GameObject("TestPanel").AddComponent<TestController>();
         test.Gold = main.Gold;
         test.Platinum = main.Platinum;
@@ -87,8 +87,6 @@ public class DebugTests
         player.Decks[1].items.AddRange(player.Decks[0].items.Take(10));
         player.ActiveDeck = 1;
         StateManager.Instance.gameVariables.LevelRange = Memory.DataManagers.LevelRangeDataManager.GetById(5);
-        // The card prefab carries its tag, as in the editor (the stand-in's prefab is kept per path).
-        Resources.Load<GameObject>("Card").tag = "Card";
         var game = new GameObject("GameController").AddComponent<GameController>();
         game.ultimateObj = new GameObject("Ultimate");
         game.levelTextObj = new GameObject("LevelText");
@@ -109,6 +107,5 @@ public class DebugTests
         Assert.Equal(player.Decks[0].items, variables.deck);
         Assert.Equal(range.Across * range.Down, GameObject.FindGameObjectsWithTag("Card").Length);
         Assert.Empty(Game.Exceptions);
-        Resources.Load<GameObject>("Card").tag = "Untagged";
     }
 }

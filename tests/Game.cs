@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Utils;
+using Memory.Models;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -48,6 +49,33 @@ public static class Game
         game.AddComponent<IAPController>();
         game.AddComponent<HttpClientController>();
         return new GameObject("Canvas").AddComponent<UICanvasController>();
+    }
+
+    /// <summary>
+    /// The StartScreen's main screen as the scene holds it, with its inspector fields.
+    /// </summary>
+    public static MainScreenController MakeMainScreen()
+    {
+        var main = new GameObject("MainScreen").AddComponent<MainScreenController>();
+        main.EnergyObject = new GameObject("Energy");
+        main.RegisterButton = new GameObject("RegisterButton");
+        main.LevelText = new GameObject("Level");
+        main.XPBoost = new GameObject("XPBoost");
+        main.RewardBoost = new GameObject("RewardBoost");
+        main.MissionAlert = new GameObject("MissionAlert");
+        main.CloudSavePanel = new GameObject("CloudSavePanel");
+        main.Platinum = new GameObject("Platinum");
+        main.Platinum.AddComponent<ResourceDisplayController>().Resource = DropItemEnum.Platinum;
+        main.Gold = new GameObject("Gold");
+        main.Gold.AddComponent<ResourceDisplayController>().Resource = DropItemEnum.Coins;
+        main.PlayButton = new GameObject("PlayButton");
+        main.CardsButton = new GameObject("CardsButton");
+        main.DeckButton = new GameObject("DeckButton");
+        main.SummonButton = new GameObject("SummonButton");
+        main.StoreButton = new GameObject("StoreButton");
+        main.MissionButton = new GameObject("MissionButton");
+        main.VersionText = new GameObject("VersionText");
+        return main;
     }
 
     public static string Text(GameObject go, string child) => go.transform.FindDeepChild(child).GetComponent<Text>().text;

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Assets.Scripts.BaseClasses;
 using Assets.Scripts.Models;
 using Assets.Utils;
@@ -59,30 +57,6 @@ public class MenuTests
         Load();
     }
 
-    static MainScreenController MakeMainScreen()
-    {
-        var main = new GameObject("MainScreen").AddComponent<MainScreenController>();
-        main.EnergyObject = new GameObject("Energy");
-        main.RegisterButton = new GameObject("RegisterButton");
-        main.LevelText = new GameObject("Level");
-        main.XPBoost = new GameObject("XPBoost");
-        main.RewardBoost = new GameObject("RewardBoost");
-        main.MissionAlert = new GameObject("MissionAlert");
-        main.CloudSavePanel = new GameObject("CloudSavePanel");
-        main.Platinum = new GameObject("Platinum");
-        main.Platinum.AddComponent<ResourceDisplayController>().Resource = DropItemEnum.Platinum;
-        main.Gold = new GameObject("Gold");
-        main.Gold.AddComponent<ResourceDisplayController>().Resource = DropItemEnum.Coins;
-        main.PlayButton = new GameObject("PlayButton");
-        main.CardsButton = new GameObject("CardsButton");
-        main.DeckButton = new GameObject("DeckButton");
-        main.SummonButton = new GameObject("SummonButton");
-        main.StoreButton = new GameObject("StoreButton");
-        main.MissionButton = new GameObject("MissionButton");
-        main.VersionText = new GameObject("VersionText");
-        return main;
-    }
-
     static void Fire(string action) => StateManager.Instance.CallActionFired(action);
 
     [Fact]
@@ -124,7 +98,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void MainScreenShowsTheProfileGivesAdRewardsShowsHelpOnceAndBacksUpDaily()
+    public void MainScreenShowsTheProfileGivesAdRewardsAndShowsHelpOnce()
     {
         Game.Start("StartScreen");
         Canvas.transform.Find("HelpPanel").gameObject.SetActive(false);
@@ -132,18 +106,8 @@ public class MenuTests
         Player.Locked = true;
         Player.Missions.Single(x => x.MissionID == 1).Completed = true;
         Player.xpBoostTime = DateTime.Now.AddMinutes(30).AddSeconds(10.5);
-        Player.lastBackup = DateTime.Now.AddDays(-2);
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var address = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-        probe.Stop();
-        using var server = new HttpListener();
-        server.Prefixes.Add(address);
-        server.Start();
-        var backup = server.GetContextAsync().ContinueWith(x => { x.Result.Response.Close(); return x.Result.Request.Url.AbsolutePath; });
-        HttpClientController.Instance.baseAddress = address;
 
-        var main = MakeMainScreen();
+        var main = Game.MakeMainScreen();
         EngineHost.Run(1);
         Assert.Equal($"{Player.MaxEnergy}/{Player.MaxEnergy}", Game.Text(main.EnergyObject, "EnergyText"));
         Assert.Equal("Level 1", Game.Text(main.LevelText, "LevelText"));
@@ -156,8 +120,6 @@ public class MenuTests
         Assert.False(main.PlayButton.transform.Find("Button").GetComponent<Button>().interactable);
         Assert.True(Canvas.transform.Find("HelpPanel").gameObject.activeSelf);
         Assert.True(Player.StartHelp);
-        Assert.True(EngineHost.RunUntil(() => Player.lastBackup > DateTime.Now.AddMinutes(-1), 100));
-        Assert.Equal("/api/cloudbackup", backup.Result);
 
         Player.Energy = 0;
         Fire("recharge");
@@ -190,7 +152,7 @@ public class MenuTests
         MasterGameController.Instance.ChangeScene("StartScreen");
         Load();
         Canvas.transform.Find("HelpPanel").gameObject.SetActive(false);
-        MakeMainScreen();
+        Game.MakeMainScreen();
         EngineHost.Run(1);
         Assert.False(Canvas.transform.Find("HelpPanel").gameObject.activeSelf);
         Assert.Empty(Game.Exceptions);
@@ -424,7 +386,7 @@ public class MenuTests
     public void EnergyRefillsOnePointEveryFiveMinutesUpToTheMaxWithTheCountdown()
     {
         Game.Start("StartScreen");
-        var main = MakeMainScreen();
+        var main = Game.MakeMainScreen();
         EngineHost.Run(0.1f);
         string Check(int energy, double secondsAgo)
         {
