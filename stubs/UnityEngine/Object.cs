@@ -253,8 +253,6 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public string tag => gameObject.tag;
-
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         internal override bool Alive => !destroyed && gameObject.Alive;
@@ -337,8 +335,6 @@ namespace UnityEngine
                 GameObject.Wake(gameObject);
             }
         }
-
-        public int childCount => children.Count;
 
         public Vector3 localPosition { get => local; set => local = value; }
 
