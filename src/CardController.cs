@@ -42,9 +42,15 @@ public class CardController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A card matched in the meantime (the Match effect) stays face up.
+    /// </summary>
     private void TurnBack()
     {
-        ChangeState(false);
+        if (!Staged)
+        {
+            ChangeState(false);
+        }
     }
 
     public void Stage()
