@@ -177,10 +177,7 @@ namespace UnityEngine
                     invocation.due += invocation.repeat;
                 else
                     invokes.Remove(invocation);
-                if (invocation.target.Alive)
-                    Message(invocation.target, invocation.method);
-                else
-                    invokes.Remove(invocation);
+                Message(invocation.target, invocation.method);
             }
 
             foreach (var coroutine in coroutines.Where(x => x.resume <= time).ToList())
@@ -277,12 +274,7 @@ namespace UnityEngine
                 var method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 if (method != null)
                 {
-                    Safe(() =>
-                    {
-                        var result = method.Invoke(target, null);
-                        if (result is IEnumerator routine)
-                            target.StartCoroutine(routine);
-                    });
+                    Safe(() => method.Invoke(target, null));
                     return true;
                 }
             }

@@ -147,8 +147,6 @@ namespace UnityEngine
             parent?.children.Add(transform);
         }
 
-        internal override bool Alive => !destroyed;
-
         /// <summary>
         /// The root is kept by the host (a scene or DontDestroyOnLoad); prefabs from Resources are
         /// in no scene.
