@@ -56,9 +56,7 @@ public class CardsSceneController : MonoBehaviour
 
             case "sellcard":
                 action = e.Action;
-                // The price shown is EnhanceCost times Level, but SellCard pays half of that, e.g.
-                // cost 50 at level 4 shows 200 and pays 100.
-                int value = (cardInfo.Item.Grade.EnhanceCost.Value * cardInfo.Item.Level) ;
+                int value = (cardInfo.Item.Grade.EnhanceCost.Value * cardInfo.Item.Level) / 2;
                 StateManager.Instance.canvasController.ShowConfirmPanel(string.Format("Do you want to sell this card for {0}?", value));
                 break;
 

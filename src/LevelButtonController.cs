@@ -17,8 +17,7 @@ public class CurrentLevelButtonController : ButtonController
     protected override void MouseDown()
     {
         base.MouseDown();
-        // Looks up MaxLevelCleared + 1 with no cap, unlike the shown number.
-        LevelRangeModel currentLevel = LevelRangeDataManager.GetById(StateManager.Instance.player.MaxLevelCleared + 1);
+        LevelRangeModel currentLevel = LevelRangeDataManager.GetById(StateManager.Instance.player.MaxLevelCleared >= 99 ? 100 : StateManager.Instance.player.MaxLevelCleared + 1);
         SelectLevelController.Instance.LevelPicked(currentLevel);
     }
     

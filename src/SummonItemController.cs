@@ -50,6 +50,7 @@ public class SummonItemController : MonoBehaviour, IItemController
             _multiSummon.onClick.AddListener(MultiSummon);
 
             SummonSceneController.Instance.SummonItems.Add(this);
+            SetButtonStatus();
         }
     }
 

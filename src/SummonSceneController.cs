@@ -21,6 +21,7 @@ public class SummonSceneController : MonoBehaviour
     {
         GoldResources.GetComponent<ResourceDisplayController>().SetResources();
         PlatResources.GetComponent<ResourceDisplayController>().SetResources();
+        SummonItems.ForEach(x => x.SetButtonStatus());
     }
 
     private void Awake()

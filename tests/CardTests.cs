@@ -191,9 +191,9 @@ public class CardTests
         Assert.Equal("XP:0/750", Game.Text(CardOf(window, spare), "XPText"));
         Assert.Equal(2, SavedCopy(spare).GradeID);
 
-        // Grade 2 enhances at 75 a level: shown 75, paid half.
+        // Grade 2 enhances at 75 a level: the sale pays half, and the prompt names it.
         Assert.True(EngineHost.Click(scene.SellButton));
-        Assert.Equal("Do you want to sell this card for 75?", Game.Text(canvas, "PanelText"));
+        Assert.Equal("Do you want to sell this card for 37?", Game.Text(canvas, "PanelText"));
         Fire("panelconfirm");
         EngineHost.Run(0.05f);
         Assert.Equal(37, player.Items[DropItemEnum.Coins]);

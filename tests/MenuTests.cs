@@ -247,6 +247,17 @@ public class MenuTests
         Assert.Equal("GamePlay", Scene);
         Assert.Equal(2, StateManager.Instance.gameVariables.LevelRange.LevelRangeID);
         Assert.Equal(1, StateManager.Instance.gameVariables.Level);
+
+        // Level 100 costs 36 energy.
+        Player.MaxLevelCleared = 100;
+        Player.Energy = 36;
+        MasterGameController.Instance.ChangeScene("PickLevel");
+        Load();
+        (rows, current) = MakeSelectLevel();
+        Assert.Equal("Level 100", Game.Text(current, "Text"));
+        Assert.True(EngineHost.Click(current));
+        Load();
+        Assert.Equal(100, StateManager.Instance.gameVariables.LevelRange.LevelRangeID);
         Assert.Empty(Game.Exceptions);
     }
 

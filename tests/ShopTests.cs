@@ -140,6 +140,9 @@ public class ShopTests
         Assert.Equal("10", Game.Text(rows[1], "SingleAmountText"));
         Assert.Equal("45", Game.Text(rows[1], "MultiAmountText"));
         Assert.Equal("100", Game.Text(summon.PlatResources, "Text"));
+        var multi = rows[1].transform.Find("MultipleSummon").GetComponent<Button>();
+        Assert.True(multi.interactable);
+        Assert.False(rows[0].transform.Find("MultipleSummon").GetComponent<Button>().interactable);
 
         Click(rows[1].transform.Find("SingleSummon").gameObject);
         Assert.Equal("Do you wish to purchase a Rare Summon?", PanelText);
@@ -170,6 +173,14 @@ public class ShopTests
         var saved = new PlayerDataManager().GetPlayer();
         Assert.Equal(45, saved.Items[DropItemEnum.Platinum]);
         Assert.Equal(Player.GameItems.Select(x => x.UniqueID), saved.GameItems.Select(x => x.UniqueID));
+
+        // 45 platinum still pays for five; a single summon leaves 35, too little.
+        Assert.True(multi.interactable);
+        StateManager.Instance.CallActionFired("summonresultsdismiss");
+        Click(rows[1].transform.Find("SingleSummon").gameObject);
+        Press("ConfirmButton");
+        Assert.False(multi.interactable);
+        StateManager.Instance.CallActionFired("summonresultsdismiss");
 
         // Short of coins: gold is sold in the platinum shop; the rare summon row, its purchase
         // done, must not answer as well.
