@@ -6,18 +6,21 @@ using UnityEngine.UI;
 
 public class CurrentLevelButtonController : ButtonController
 {
+    /// <summary>
+    /// The next level, capped at 100 once 99 or more are cleared.
+    /// </summary>
+    int NextLevel => StateManager.Instance.player.MaxLevelCleared >= 99 ? 100 : StateManager.Instance.player.MaxLevelCleared + 1;
+
     protected override void Init()
     {
         base.Init();
-        // Shows the next level, capped at 100 once 99 or more are cleared.
-        int level = StateManager.Instance.player.MaxLevelCleared >= 99 ? 100 : StateManager.Instance.player.MaxLevelCleared + 1;
-        gameObject.UpdateText("Text", string.Format("Level {0}", level));
+        gameObject.UpdateText("Text", string.Format("Level {0}", NextLevel));
     }
 
     protected override void MouseDown()
     {
         base.MouseDown();
-        LevelRangeModel currentLevel = LevelRangeDataManager.GetById(StateManager.Instance.player.MaxLevelCleared >= 99 ? 100 : StateManager.Instance.player.MaxLevelCleared + 1);
+        LevelRangeModel currentLevel = LevelRangeDataManager.GetById(NextLevel);
         SelectLevelController.Instance.LevelPicked(currentLevel);
     }
     
