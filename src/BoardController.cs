@@ -235,6 +235,10 @@ public class BoardController : MonoBehaviour
         catch (Exception ex)
         {
             Debug.Log(ex.ToString());
+            // The pair is given up so the board takes clicks again.
+            flippedCard = null;
+            secondCard = null;
+            StateManager.Instance.gameVariables.InTransition = false;
         }
 
     }

@@ -110,6 +110,12 @@ public class CardsSceneController : MonoBehaviour
         StateManager.Instance.player.GameItems = StateManager.Instance.player.GameItems.Where(x => x.UniqueID != cardInfo.Item.UniqueID).ToList();
         CardWindow.GetComponent<CardWindowController>().SetDeck(null);
         SetCardsText();
+        // The sold card is no longer selected, so none of its actions can run again.
+        selectedCard = null;
+        EnhanceButton.CardSceneButtonController().button.interactable = false;
+        EvolveButton.CardSceneButtonController().button.interactable = false;
+        SellButton.transform.FindDeepChild("Button").gameObject.GetComponent<Button>().interactable = false;
+        _lockButton.interactable = false;
     }
 
     void SetMessageText()

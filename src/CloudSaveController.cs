@@ -78,26 +78,27 @@ public class CloudSaveController : MonoBehaviour
         }
         DisableButtons(true);
         CloudRestoreResponse response = await HttpClientController.Instance.CloudRestore(code);
+        DisableButtons(false);
+        SetSaveEnabled();
         if (response != null)
         {
             // A successful response with empty SaveData means no save exists for the code.
             if (response.SaveData.Length > 0)
             {
-                // Buttons come back only on this path; on a failed request or missing data they
-                // stay disabled.
-                DisableButtons(false);
                 Player playerData = JsonConvert.DeserializeObject<Player>(response.SaveData);
-                // Local player data is replaced before the server is told; if that call fails, the
-                // new data stays with no message shown.
-                StateManager.Instance.dataManager.PlayerData.SetPlayer(playerData);
+                // Local player data is replaced only once the server has completed the restore.
                 bool success = await HttpClientController.Instance.CompleteRestore(code);
                 if (success)
                 {
+                    StateManager.Instance.dataManager.PlayerData.SetPlayer(playerData);
                     MainScreenController.Instance.SetLocked();
                     MainScreenController.Instance.SetVariables();
                     MainScreenController.Instance.ResetCurrency();
                     InitForm();
                     SetMessageText("Restore Complete");
+                }
+                else {
+                    SetErrorText("Restore Failed");
                 }
             }
             else {
@@ -122,10 +123,10 @@ public class CloudSaveController : MonoBehaviour
     async Task CloudStore() {
         DisableButtons(true);
         CloudSaveResponse response = await HttpClientController.Instance.CloudSave();
+        DisableButtons(false);
+        SetSaveEnabled();
         if (response != null)
         {
-            // On failure the buttons stay disabled and the player is left unlocked.
-            DisableButtons(false);
             // Lock and restore code are set before the local save so both are stored.
             StateManager.Instance.player.Locked = true;
             StateManager.Instance.player.SaveCode = response.RestoreKey;

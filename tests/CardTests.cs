@@ -199,6 +199,8 @@ public class CardTests
         Assert.Equal(37, player.Items[DropItemEnum.Coins]);
         Assert.DoesNotContain(spare, player.GameItems);
         Assert.Equal(25, Items(window).Count);
+        // The sold card is no longer selected: nothing can be sold, evolved, enhanced or locked again.
+        Assert.False(Interactable(scene.SellButton) || Interactable(scene.EvolveButton) || Interactable(scene.EnhanceButton) || Interactable(scene.LockButton));
 
         var card = player.GameItems[3];
         EngineHost.Click(CardOf(window, card));

@@ -129,6 +129,7 @@ public class CloudTests : IDisposable
         cloud.RestoreInput.GetComponent<InputField>().text = "UNKNOWN1";
         Assert.True(EngineHost.Click(cloud.Restore));
         Assert.True(EngineHost.RunUntil(() => Error(cloud) == "Restore Data Not Found", Wait));
+        Assert.True(Interactable(cloud.Restore) && Interactable(cloud.Save));
         Assert.Same(player, StateManager.Instance.player);
 
         // The stand-in answers 404 under a path it does not serve.
@@ -137,6 +138,7 @@ public class CloudTests : IDisposable
         player = StateManager.Instance.player;
         Assert.True(EngineHost.Click(cloud.Save));
         Assert.True(EngineHost.RunUntil(() => Error(cloud) == "Cloud Save Failed", Wait));
+        Assert.True(Interactable(cloud.Save) && Interactable(cloud.Restore));
         Assert.False(player.Locked);
         Assert.Empty(player.SaveCode);
 
@@ -144,6 +146,7 @@ public class CloudTests : IDisposable
         cloud.RestoreInput.GetComponent<InputField>().text = "UNKNOWN1";
         Assert.True(EngineHost.Click(cloud.Restore));
         Assert.True(EngineHost.RunUntil(() => Error(cloud) == "Restore Failed", Wait));
+        Assert.True(Interactable(cloud.Restore) && Interactable(cloud.Save));
 
         var lastBackup = StateManager.Instance.player.lastBackup = DateTime.Now.AddDays(-2);
         await Task.Run(() => MasterGameController.Instance.DoBackup());

@@ -459,6 +459,10 @@ public class ShopTests
         Assert.Equal(common[0].ItemClassID, drawn[0].ItemClassID);
         Assert.Same(drawn[0], Player.GameItems.Last());
         Assert.Contains(drawn[0].UniqueID, new PlayerDataManager().GetPlayer().GameItems.Select(x => x.UniqueID));
+
+        // With every class of the pool owned, the summon still grants one of them.
+        var again = DeckManager.Instance.DoSummon(SummonItemDataManager.GetById((int)SummonItemEnum.Common_Talisman), 1);
+        Assert.Contains(Assert.Single(again).ItemClassID, common.Select(x => x.ItemClassID));
     }
 
     [Fact]

@@ -370,7 +370,8 @@ namespace Assets.Data
 
         /// <summary>
         /// Always grants exactly one talisman whatever number is, and skips classes the player
-        /// already owns. Common_Talisman draws common or uncommon; other summons draw rare or epic.
+        /// already owns while any other is left. Common_Talisman draws common or uncommon; other
+        /// summons draw rare or epic.
         /// </summary>
         private List<PlayerItem> TalismanSummon(SummonItemModel item, int number)
         {
@@ -382,7 +383,9 @@ namespace Assets.Data
             } else {
                 items = items.Where(x => x.RarityID == (int)RarityEnum.Rare || x.RarityID == (int)RarityEnum.Epic).ToList();
             }
-            items = items.Where(x => !player.GameItems.Any(y => y.ItemClassID == x.ItemClassID)).ToList();
+            var notOwned = items.Where(x => !player.GameItems.Any(y => y.ItemClassID == x.ItemClassID)).ToList();
+            if (notOwned.Any())
+                items = notOwned;
             if(items.Count<2) {
                 playerItem = items[0];
 
