@@ -43,8 +43,8 @@ public class StatusBarController : MonoBehaviour
             gameObject.UpdateTextColor("DmgText", Color.red);
         }
         gameObject.UpdateText("DmgText", dmg.ToString());
-        // Each call schedules its own clear, so a newer number can be wiped early by an older
-        // pending clear.
+        // A newer number cancels the older pending clear and schedules its own.
+        CancelInvoke("ClearDmgText");
         Invoke("ClearDmgText", 0.75f);
     }
 

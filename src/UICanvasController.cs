@@ -97,9 +97,7 @@ public class UICanvasController : MonoBehaviour
         _confirmButton.GetComponent<ButtonController>().commandName = commandName;
         _cancelButton.GetComponent<ButtonController>().commandName = cancelName;
 
-        // A cancel button that is already active stays active even when showCancel is false,
-        // because SetActive is only called while it is hidden.
-        if (!_cancelButton.activeInHierarchy)
+        if (_cancelButton.activeSelf != showCancel)
             _cancelButton.SetActive(showCancel);
 
         if (!Panel.activeInHierarchy)

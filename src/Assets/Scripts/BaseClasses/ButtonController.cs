@@ -61,8 +61,7 @@ namespace Assets.Scripts.BaseClasses
 
         /// <summary>
         /// blockClick is set around MouseDown so that a click fired again while the handler is
-        /// still running is ignored. Because the flag is cleared only when MouseDown returns
-        /// normally, an exception leaves clicks blocked.
+        /// still running is ignored. The flag is cleared even when MouseDown throws.
         /// </summary>
         void OnMouseDown()
         {
@@ -70,9 +69,14 @@ namespace Assets.Scripts.BaseClasses
 
             blockClick = true;
 
-            MouseDown();
-
-            blockClick = false;
+            try
+            {
+                MouseDown();
+            }
+            finally
+            {
+                blockClick = false;
+            }
         }
     }
 }

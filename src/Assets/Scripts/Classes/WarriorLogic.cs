@@ -194,9 +194,9 @@ namespace Assets.Scripts.Classes
             foreach (var cEffect in card.playerItem.ItemClass.ItemClassEffects.Where(x => x.StartGradeID == null || x.StartGradeID.Value <= card.playerItem.GradeID).ToList())
             {
                 var effect = (EffectEnum)cEffect.EffectID;
-                // This roll uses >=, so it succeeds on Pct+1 of 100 values, unlike the roll in
-                // GetModifierValue. Leech is handled in DmgBoss instead.
-                if (effect != EffectEnum.Leech && Random.Range(1, 101) >= (100 - cEffect.Pct)) 
+                // Like the roll in GetModifierValue, this succeeds on Pct of 100 values. Leech is
+                // handled in DmgBoss instead.
+                if (effect != EffectEnum.Leech && Random.Range(1, 101) > (100 - cEffect.Pct)) 
                 {
                     // AP and Crush only act inside DmgBoss, and Bleed is gated below.
                     if (effect != EffectEnum.AP && effect != EffectEnum.Crush && effect != EffectEnum.Bleed)
@@ -288,7 +288,7 @@ namespace Assets.Scripts.Classes
             var leech = item.ItemClass.ItemClassEffects.Where(x => x.EffectID == 14).FirstOrDefault();
             // The class leech procs with a Pct% chance; when it does, it heals for the full HP
             // damage.
-            if(leech != null && leech.Pct < 100 && Random.Range(1, 101) < (100 - leech.Pct)){
+            if(leech != null && leech.Pct < 100 && Random.Range(1, 101) <= (100 - leech.Pct)){
                 leech = null;
             }
             // The boss Leech debuff returns its value as a percent of HP damage, and a bleeding

@@ -211,15 +211,14 @@ namespace Assets.Scripts.Data
             
         }
         /// <summary>
-        /// Resets daily missions whose start day-of-month differs from today and adds any that are
-        /// missing. This compares only the day number, so the same day in a different month does
-        /// not trigger a reset.
+        /// Resets daily missions whose start date differs from today and adds any that are
+        /// missing.
         /// </summary>
         public void ResetDailies()
         {
             var data = Assets.Utils.StateManager.Instance.dataManager.MissionData.Data.Where(x => x.ResetTime == 1).ToList();
             var missId = data.Select(x => x.MissionID).ToList();
-            player.Missions.Where(x => DateTime.Now.Day != x.startDate.Day && missId.Contains(x.MissionID)).ToList().ForEach(x =>
+            player.Missions.Where(x => DateTime.Now.Date != x.startDate.Date && missId.Contains(x.MissionID)).ToList().ForEach(x =>
             {
                 x.Completed = false;
                 x.CompleteQty = 0;

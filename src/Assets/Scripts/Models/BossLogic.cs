@@ -287,8 +287,8 @@ namespace Assets.Scripts.Models
                 {
                     StateManager.Instance.gameVariables.gameController.DamageBoss(dmg);
                 }
-                // The display list is not refreshed here.
                 debuffs.Remove(debuff);
+                SetDebuffs();
             }
         }
     }
