@@ -23,7 +23,7 @@ public class BoardController : MonoBehaviour
     public Vector2 cardDims;
     Vector2 startPos;
     float xMargin;
-    private GameObject _cardInfoObj;
+    private GameObject _cardPrefab;
     private int remainingCards;
 
     private List<GameObject> cards = new List<GameObject>();
@@ -45,7 +45,7 @@ public class BoardController : MonoBehaviour
     void Awake()
     {
         StateManager.Instance.gameVariables.boardController = this;
-        _cardInfoObj = Resources.Load<GameObject>("Card");
+        _cardPrefab = Resources.Load<GameObject>("Card");
     }
 
     // Use this for initialization
@@ -287,7 +287,7 @@ public class BoardController : MonoBehaviour
             {
 
                 Vector2 pos = new Vector2(startPos.x + (cardDims.x * x) + (xMargin * x), startPos.y + (cardDims.y * y * -1) + (margin * y * -1));
-                var obj = Instantiate(_cardInfoObj);
+                var obj = Instantiate(_cardPrefab);
                 obj.tag = "Card";
 
                 obj.transform.position = pos;
@@ -306,8 +306,8 @@ public class BoardController : MonoBehaviour
         var card = cards.Where(x => x.playerItem.Rarity.RarityID == 5).FirstOrDefault();
         if (card == null)
         {
-            var nextCard = UnityEngine.Random.Range(0, cards.Count);
-            card = cards[nextCard];
+            var randomIx = UnityEngine.Random.Range(0, cards.Count);
+            card = cards[randomIx];
 
             // If this is hand wrap, remove all of the same item
             if (card.playerItem.ItemClass.ItemSubTypeID == (int)ItemSubType.Hand_Wrap)
@@ -332,7 +332,7 @@ public class BoardController : MonoBehaviour
             }
             else
             {
-                cards.RemoveAt(nextCard);
+                cards.RemoveAt(randomIx);
             }
 
             

@@ -403,18 +403,18 @@ public class DeckSceneController : MonoBehaviour
 
         // Buttons are laid out six per row, 110 units apart, filling left to right: item 7 lands
         // at row 2, column 1, and item 12 at row 2, column 6.
-        float rowCount = 6;
+        float perRow = 6;
 
         var prefab = Resources.Load<GameObject>("ItemSelectionButton");
         for (int i = 1; i <= items.Count; i++)
         {
             // i is one-based, so i / 6 rounds up to the row number, and a remainder of 0 means the
             // last column.
-            var row = Mathf.CeilToInt(i / rowCount);
-            var col = i % (int)rowCount;
+            var row = Mathf.CeilToInt(i / perRow);
+            var col = i % (int)perRow;
             if (col == 0)
             {
-                col = (int)rowCount;
+                col = (int)perRow;
             }
 
             var x = ItemSelectPosition.x - 75f  + (col - 1) * 110;
@@ -580,14 +580,14 @@ public class DeckSceneController : MonoBehaviour
     private int CheckCardNumber(ItemSubTypeEnum subType, ref string messageText)
     {
         var id = (int)subType;
-        var weapons = ActiveDeck.items.Where(x => x.ItemClass.ItemSubTypeID == id).Count();
+        var count = ActiveDeck.items.Where(x => x.ItemClass.ItemSubTypeID == id).Count();
         
-        if (weapons > MaxPerType)
+        if (count > MaxPerType)
         {
-            messageText = $"{ItemSubTypeDataManager.GetById(id).Name} count must be less than {MaxPerType}. You have {weapons}.";
+            messageText = $"{ItemSubTypeDataManager.GetById(id).Name} count must be less than {MaxPerType}. You have {count}.";
         }
 
-        return weapons;
+        return count;
     }
 
     private void RemoveFromDeck()

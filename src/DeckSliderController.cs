@@ -58,8 +58,8 @@ public class DeckSliderController : MonoBehaviour
         var list = deck.items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Card).OrderByDescending(x=>x.GradeID).ToList();
         // Content width is one card slot per card plus 20, less 1400 for the view already on
         // screen; with width 200, margin 20 and 10 cards, that is 2220 - 1400 = 820.
-        var width = (list.Count * (this.width + margin)) + 20f - 1400f;
-        SetWidth(width);
+        var contentWidth = (list.Count * (this.width + margin)) + 20f - 1400f;
+        SetWidth(contentWidth);
 
         for(int i =0; i < list.Count; i++)
         {

@@ -32,8 +32,8 @@ public class MissionItemController : MonoBehaviour, IItemController
             // Missions of type 3 show their quantity in the text and count as a single step (0/1
             // or 1/1).
             string txt = missType.MissionTypeID == 3 ? $"{missType.Description} {item.Qty}" : missType.Description;
-            SummonItemModel sum = dropItem.SummonItemID.HasValue ? SummonItemDataManager.GetById(dropItem.SummonItemID.Value) : null;
-            string qtyText = sum != null ? $"{GetRewardQty()} {sum.Description}" : GetRewardQty().ToString();
+            SummonItemModel summonItem = dropItem.SummonItemID.HasValue ? SummonItemDataManager.GetById(dropItem.SummonItemID.Value) : null;
+            string qtyText = summonItem != null ? $"{GetRewardQty()} {summonItem.Description}" : GetRewardQty().ToString();
 
             gameObject.UpdateText("MissionText", txt);
             gameObject.UpdateImage("DropItemImage", img);

@@ -399,12 +399,12 @@ public class ShopController : MonoBehaviour
         rwi_item = null;
     }
 
-    private void AddShopItem(string shopItem, DropItemEnum? rewardItem, ItemClassEnum? consumableItem, int itemQty, DropItemEnum costItem, int costQty, string title)
+    private void AddShopItem(string panel, DropItemEnum? rewardItem, ItemClassEnum? consumableItem, int itemQty, DropItemEnum costItem, int costQty, string title)
     {
-        GameObject content = shopItem == PLAT_PANEL ? platContent : goldContent;
+        GameObject content = panel == PLAT_PANEL ? platContent : goldContent;
         // Both counters start at zero and are only advanced here, so the order of AddShopItem
         // calls decides the on-screen order.
-        int count = shopItem == PLAT_PANEL ? platCount : goldCount;
+        int count = panel == PLAT_PANEL ? platCount : goldCount;
         var option = Instantiate(Resources.Load<GameObject>("ShopItem"), content.transform);
         var button = option.GetComponent<ShopButtonController>();
         var wid = 320;
@@ -423,7 +423,7 @@ public class ShopController : MonoBehaviour
         var loc = new Vector2(x, y);
         option.transform.localPosition = loc;
 
-        if (shopItem == PLAT_PANEL) { platCount += 1; }
+        if (panel == PLAT_PANEL) { platCount += 1; }
         else { goldCount += 1; }
     }
 

@@ -20,8 +20,8 @@ public class StatusBarController : MonoBehaviour
         {
             if (_image == null)
             {
-                GameObject textObject = transform.Find("StatusIcon").gameObject;
-                _image = textObject.GetComponent<SpriteRenderer>();
+                GameObject iconObject = transform.Find("StatusIcon").gameObject;
+                _image = iconObject.GetComponent<SpriteRenderer>();
             }
             return _image;
         }

@@ -128,8 +128,8 @@ public class UICanvasController : MonoBehaviour
                 var rewardItem = items.Take(i + 1).Last();
 
                 var info = DropItemDataManager.GetById((int)rewardItem.Key);
-                var text2 = panel.GetComponent<Text>();
-                text2.text = $"x{rewardItem.Value}";
+                var qtyText = panel.GetComponent<Text>();
+                qtyText.text = $"x{rewardItem.Value}";
                 var image = panel.GetComponentInChildren<Image>();
                 image.sprite = StateManager.Instance.CardImages["DropItems"][info.ImageIndex];
                 panel.SetActive(true);

@@ -377,7 +377,7 @@ namespace Assets.Data
         {
             var items = StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.SubType().ItemTypeID == item.ItemTypeID).ToList();
             var player = StateManager.Instance.player;
-            ItemClassModel playerItem = null;
+            ItemClassModel itemClass = null;
             if (item.SummonItemID == (int)SummonItemEnum.Common_Talisman) {
                 items = items.Where(x=>x.RarityID==(int)RarityEnum.Common || x.RarityID==(int)RarityEnum.Uncommon).ToList();
             } else {
@@ -387,15 +387,15 @@ namespace Assets.Data
             if (notOwned.Any())
                 items = notOwned;
             if(items.Count<2) {
-                playerItem = items[0];
+                itemClass = items[0];
 
             } else {
                 var randIdx = UnityEngine.Random.Range(0, items.Count);
-                playerItem = items[randIdx];
+                itemClass = items[randIdx];
 
             }
             var item2 = new PlayerItem();
-            item2.InitItem(playerItem);
+            item2.InitItem(itemClass);
             StateManager.Instance.player.GameItems.Add(item2);
             StateManager.Instance.dataManager.PlayerData.SaveData();
             

@@ -22,10 +22,10 @@ namespace Assets.Scripts.Classes
 
         private bool IsWeapon(int subTypeId)
         {
-            var weaponSubTypes = (ItemSubTypeEnum)subTypeId;
-            return weaponSubTypes == ItemSubTypeEnum.Mace || weaponSubTypes == ItemSubTypeEnum.Spear ||
-                weaponSubTypes == ItemSubTypeEnum.Sword || weaponSubTypes == ItemSubTypeEnum.Axe ||
-                weaponSubTypes == ItemSubTypeEnum.Dagger;
+            var subType = (ItemSubTypeEnum)subTypeId;
+            return subType == ItemSubTypeEnum.Mace || subType == ItemSubTypeEnum.Spear ||
+                subType == ItemSubTypeEnum.Sword || subType == ItemSubTypeEnum.Axe ||
+                subType == ItemSubTypeEnum.Dagger;
         }
 
         /// <summary>

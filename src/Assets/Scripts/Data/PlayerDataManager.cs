@@ -165,8 +165,8 @@ namespace Assets.Scripts.Data
         public void CheckMissions()
         {
             var playerMissionIds = player.Missions.Select(x => x.MissionID).ToList();
-            var misDbId = Assets.Utils.StateManager.Instance.dataManager.MissionData.Data.Where(x => !playerMissionIds.Contains(x.MissionID)).ToList();
-            player.Missions.AddRange(misDbId.Select(x => new PlayerMission() { startDate = DateTime.Now, Completed = false, CompleteQty = 0, MissionID = x.MissionID, Received = false }));
+            var missingMissions = Assets.Utils.StateManager.Instance.dataManager.MissionData.Data.Where(x => !playerMissionIds.Contains(x.MissionID)).ToList();
+            player.Missions.AddRange(missingMissions.Select(x => new PlayerMission() { startDate = DateTime.Now, Completed = false, CompleteQty = 0, MissionID = x.MissionID, Received = false }));
         }
 
         /// <summary>
@@ -225,8 +225,8 @@ namespace Assets.Scripts.Data
                 x.Received = false;
                 x.startDate = DateTime.Now;
             });
-            var playerId = player.Missions.Select(x => x.MissionID).ToList();
-            var missInfo = data.Where(x => !playerId.Contains(x.MissionID)).ToList();
+            var playerMissionIds = player.Missions.Select(x => x.MissionID).ToList();
+            var missInfo = data.Where(x => !playerMissionIds.Contains(x.MissionID)).ToList();
             player.Missions.AddRange(missInfo.Select(x => new PlayerMission() { startDate = DateTime.Now, Completed = false, CompleteQty = 0, MissionID = x.MissionID, Received = false }));
             // The reward counters are cleared on the StateManager's player, which SetPlayer keeps
             // the same as the cached player.

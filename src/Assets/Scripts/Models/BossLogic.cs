@@ -91,7 +91,7 @@ namespace Assets.Scripts.Models
         /// </summary>
         public void CheckTimer()
         {
-            var l = StateManager.Instance.gameVariables.boss;
+            var boss = StateManager.Instance.gameVariables.boss;
 
             var st = GetDebuff(BossDebuffs.Stun);
             var sl = GetDebuff(BossDebuffs.Slow);
@@ -155,7 +155,7 @@ namespace Assets.Scripts.Models
             {
                 // Acid strips armor first and only the rest reaches HP. Example: armor 3, acid 5
                 // gives 3 armor and 2 HP damage.
-                var dmgArmor = l.Armor >= ac.value ? ac.value : l.Armor;
+                var dmgArmor = boss.Armor >= ac.value ? ac.value : boss.Armor;
                 var dmgHP = ac.value - dmgArmor;
 
                 if (dmgArmor != 0)
@@ -203,12 +203,12 @@ namespace Assets.Scripts.Models
         {
             float mod = 1;
 
-            var l = StateManager.Instance.gameVariables.player;
+            var player = StateManager.Instance.gameVariables.player;
             var g = StateManager.Instance.gameVariables.gameController;
             // Stamina cost is the level range ID divided by 10, rounded up. Example: range 25
             // costs 3.
-            l.Stamina -= Mathf.CeilToInt(StateManager.Instance.gameVariables.LevelRange.LevelRangeID / 10f);
-            if (l.Stamina < 0)
+            player.Stamina -= Mathf.CeilToInt(StateManager.Instance.gameVariables.LevelRange.LevelRangeID / 10f);
+            if (player.Stamina < 0)
             {
                 mod = 1.5f;
             }
@@ -229,9 +229,9 @@ namespace Assets.Scripts.Models
             int remainDmg = 0;
 
             // Armor takes damage first up to its value; the rest goes to HP.
-            if (l.Armor > 0)
+            if (player.Armor > 0)
             {
-                dmgArmor = l.Armor > dmg ? dmg : l.Armor;
+                dmgArmor = player.Armor > dmg ? dmg : player.Armor;
             }
             remainDmg = dmg - dmgArmor;
 
