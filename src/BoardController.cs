@@ -322,10 +322,8 @@ public class BoardController : MonoBehaviour
                     }
                 }
 
-                int currentIx = toRemove.Count - 1;
-
                 // Removing from the highest index down keeps the lower stored indices valid.
-                for (int ix = currentIx; ix >= 0; ix--)
+                for (int ix = toRemove.Count - 1; ix >= 0; ix--)
                 {
                     cards.RemoveAt(toRemove[ix]);
                 }

@@ -439,7 +439,7 @@ public class GameController : MonoBehaviour
                 // The int overload of Random.Range excludes its upper bound, so qtyMax itself is
                 // never rolled unless it equals qtyMin. The result is doubled while the reward
                 // boost is active.
-                int qty = UnityEngine.Random.Range(qtyMin, qtyMax) * (int)((player.rewardBoostTime > DateTime.Now) ? 2 : 1); //adjust for boost
+                int qty = UnityEngine.Random.Range(qtyMin, qtyMax) * ((player.rewardBoostTime > DateTime.Now) ? 2 : 1); //adjust for boost
                 // Dictionary.Add throws if two drop entries share a DropItemID, and rewards is
                 // never cleared, so EndGame must run only once per controller.
                 rewards.Add((DropItemEnum)drop.DropItemID, qty);
@@ -448,7 +448,7 @@ public class GameController : MonoBehaviour
 
         // XP is rounded up after scaling and doubled while the XP boost is active. Example:
         // StartXP 100 at 0.4 gives 40, or 80 boosted; a defeat on stage 1 gives 0.
-        int xp = Mathf.CeilToInt((float)lvlRange.StartXP.Value * PctStagesMet) * (int)((player.xpBoostTime > DateTime.Now) ? 2 : 1);
+        int xp = Mathf.CeilToInt((float)lvlRange.StartXP.Value * PctStagesMet) * ((player.xpBoostTime > DateTime.Now) ? 2 : 1);
         // Every deck card gets 20 percent of the player XP, rounded up: 40 XP gives 8 per card.
         int partialXP = Mathf.CeilToInt(xp * .2f);
 

@@ -65,12 +65,12 @@ public class MainScreenController : MonoBehaviour
     {
         bool locked = StateManager.Instance.player.Locked;
 
-        ((Button)PlayButton.transform.FindDeepChild("Button").GetComponent<Button>()).interactable = !locked;
-        ((Button)CardsButton.transform.FindDeepChild("Button").GetComponent<Button>()).interactable = !locked;
-        ((Button)DeckButton.transform.FindDeepChild("Button").GetComponent<Button>()).interactable = !locked;
-        ((Button)SummonButton.transform.FindDeepChild("Button").GetComponent<Button>()).interactable = !locked;
-        ((Button)StoreButton.transform.FindDeepChild("Button").GetComponent<Button>()).interactable = !locked;
-        ((Button)MissionButton.transform.FindDeepChild("Button").GetComponent<Button>()).interactable = !locked;
+        PlayButton.transform.FindDeepChild("Button").GetComponent<Button>().interactable = !locked;
+        CardsButton.transform.FindDeepChild("Button").GetComponent<Button>().interactable = !locked;
+        DeckButton.transform.FindDeepChild("Button").GetComponent<Button>().interactable = !locked;
+        SummonButton.transform.FindDeepChild("Button").GetComponent<Button>().interactable = !locked;
+        StoreButton.transform.FindDeepChild("Button").GetComponent<Button>().interactable = !locked;
+        MissionButton.transform.FindDeepChild("Button").GetComponent<Button>().interactable = !locked;
     }
 
     private void CheckEnergy()

@@ -39,7 +39,7 @@ public class MissionItemController : MonoBehaviour, IItemController
             gameObject.UpdateImage("DropItemImage", img);
             gameObject.UpdateText("RewardQtyText", qtyText);
 
-            Button btn = ((Button)transform.FindDeepChild("ImageBtn").GetComponent<Button>());
+            Button btn = transform.FindDeepChild("ImageBtn").GetComponent<Button>();
 
             btn.onClick.AddListener(CollectReward);
 

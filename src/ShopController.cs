@@ -161,9 +161,7 @@ public class ShopController : MonoBehaviour
 
     private void Instance_ActionFired(object sender, ActionFiredEventArgs e)
     {
-        var action = e.Action;
-
-        switch (action)
+        switch (e.Action)
         {
             case GOLD_PANEL:
             case PLAT_PANEL:
@@ -316,14 +314,13 @@ public class ShopController : MonoBehaviour
     {
         // _notEnough is set just before this is invoked with a delay, so the message names the
         // currency that was short.
-        var newCurrency = _notEnough;
         rwi_rewardItem = null;
         rwi_item = null;
         // Setting currencyItem makes the next "panelconfirm" switch panels instead of completing a
         // purchase: short of gold opens the platinum shop, any other currency opens the coin shop.
         currencyItem = rwi_costItem;
 
-        var item = DropItemDataManager.GetById((int)newCurrency);
+        var item = DropItemDataManager.GetById((int)_notEnough);
 
         StateManager.Instance.canvasController.ShowConfirmPanel(string.Format("You do not have enough {0}. Would you like to get more?", item.Name), true, "", "");
     }
@@ -466,14 +463,13 @@ public class ShopController : MonoBehaviour
     {
         const float wid = 220f;
 
-        var temp = idx;
         var option = Instantiate(_cardInfoObj, contentObj.transform);
         var card = option.GetComponent<CardInfoController>();
         card.Item = item;
 
         // Cards are 220 apart and offset by 110, half a card, so the first card is centered 110
         // from the left.
-        float x = 110 + temp * wid;
+        float x = 110 + idx * wid;
         float y = -150;
         var loc = new Vector2(x, y);
         option.transform.localPosition = loc;

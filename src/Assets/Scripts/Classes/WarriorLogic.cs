@@ -315,7 +315,7 @@ namespace Assets.Scripts.Classes
             {
                playerGame.Stamina++;
             }
-            switch ((PlayerBuffs)buff.buffType)
+            switch (buff.buffType)
             {
                 case PlayerBuffs.HOT:
                     StateManager.Instance.gameVariables.gameController.DamagePlayer(buff.value * -1);
