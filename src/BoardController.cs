@@ -302,8 +302,8 @@ public class BoardController : MonoBehaviour
 
     private CardModel GetNextCard(List<CardModel> cards)
     {
-        // Rarity 5 cards are always drawn first, one per pair, before any random draw.
-        var card = cards.Where(x => x.playerItem.Rarity.RarityID == 5).FirstOrDefault();
+        // Legendary cards are always drawn first, one per pair, before any random draw.
+        var card = cards.Where(x => x.playerItem.Rarity.RarityID == (int)RarityEnum.Legendary).FirstOrDefault();
         if (card == null)
         {
             var randomIx = UnityEngine.Random.Range(0, cards.Count);

@@ -52,10 +52,10 @@ public class CardIndexController : MonoBehaviour
 
     List<PlayerItem> GetCards()
     {
-        // Only item type 1 classes are cards; each starts at the rarity's end grade with its end
+        // Only card classes are listed; each starts at the rarity's end grade with its end
         // value.
         var playerCards = StateManager.Instance.dataManager.ItemClassData.Data
-            .Where(x => x.SubType().ItemTypeID == 1 ).Select((x) => new PlayerItem
+            .Where(x => x.SubType().ItemTypeID == (int)ItemTypeEnum.Card ).Select((x) => new PlayerItem
             {
                 GradeID = x.Rarity().EndGradeID,
                 ItemClassID = x.ItemClassID,

@@ -129,8 +129,8 @@ public class CardInfoController : ButtonController
             gameObject.UpdateText("Description", _item.ItemClass.Description == null ? string.Empty : _item.ItemClass.Description);
         }
 
-            // Item type 2 has no levels, so XP and level text are blanked.
-            if (Item.ItemClass.SubType().ItemTypeID == 2)
+            // Talismans have no levels, so XP and level text are blanked.
+            if (Item.ItemClass.SubType().ItemTypeID == (int)Memory.Models.ItemTypeEnum.Talisman)
             {
                 gameObject.UpdateText("XPText", "");
                 gameObject.UpdateText("LevelText", "");

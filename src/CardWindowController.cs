@@ -42,9 +42,9 @@ public class CardWindowController : MonoBehaviour
         {
             if (_cards == null)
             {
-                // Item type 1 marks a card. Every step below narrows this list and replaces it
+                // Only cards are listed. Every step below narrows this list and replaces it
                 // with a new one.
-                _cards = StateManager.Instance.player.GameItems.Where(x => x.ItemClass.SubType().ItemTypeID == 1).ToList();
+                _cards = StateManager.Instance.player.GameItems.Where(x => x.ItemClass.SubType().ItemTypeID == (int)Memory.Models.ItemTypeEnum.Card).ToList();
 
                 if (!showLocked)
                 {
@@ -55,7 +55,7 @@ public class CardWindowController : MonoBehaviour
                 // Cards already in that deck are left out.
                 if (_deck != null)
                 {
-                    var ids = _deck.items.Where(x => x.ItemClass.SubType().ItemTypeID == 1).Select(x => x.UniqueID).ToList();
+                    var ids = _deck.items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)Memory.Models.ItemTypeEnum.Card).Select(x => x.UniqueID).ToList();
                     _cards = _cards.Where(x => !ids.Contains(x.UniqueID)).ToList();
                 }
 
@@ -65,7 +65,7 @@ public class CardWindowController : MonoBehaviour
                 {
                     var deck = StateManager.Instance.player.Decks[StateManager.Instance.player.ActiveDeck];
 
-                    var ids = deck.items.Where(x => x.ItemClass.SubType().ItemTypeID == 1).Select(x => x.UniqueID).ToList();
+                    var ids = deck.items.Where(x => x.ItemClass.SubType().ItemTypeID == (int)Memory.Models.ItemTypeEnum.Card).Select(x => x.UniqueID).ToList();
 
                     _cards = _cards.Where(x => ids.Contains(x.UniqueID)).ToList();
                 }

@@ -89,8 +89,8 @@ public class CardsSceneController : MonoBehaviour
     void SetCardsText()
     {
         var player = StateManager.Instance.player;
-        // Counts only type 1 items against MaxCards; the count turns red at or over the limit.
-        var totalCards = player.GameItems.Where(x => x.ItemClass.SubType().ItemTypeID == 1).Count();
+        // Counts only cards against MaxCards; the count turns red at or over the limit.
+        var totalCards = player.GameItems.Where(x => x.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Card).Count();
         CardsText.UpdateText("Text", string.Format("{0}/{1}", totalCards, player.MaxCards));
 
         if (totalCards >= player.MaxCards)

@@ -350,9 +350,8 @@ public class DeckSceneController : MonoBehaviour
     private void ShowSelectionPanel()
     {
         ClearSelectionItems();
-        // 2 and 3 are compared against ItemTypeEnum.Talisman below, so anything other than the
-        // talisman slot takes the consumable branch.
-        var itemTypeId = selectionId == TALISMAN ? 2 : 3;
+        // Anything other than the talisman slot takes the consumable branch.
+        var itemTypeId = selectionId == TALISMAN ? (int)ItemTypeEnum.Talisman : (int)ItemTypeEnum.Consumable;
         List<PlayerItem> items;
         var selId = 0;
         if (itemTypeId == (int)ItemTypeEnum.Talisman)

@@ -101,8 +101,8 @@ public class EnhanceScreenController : MonoBehaviour
     public void Enhance()
     {
         string message = "All cards selected will be destroyed.";
-        // Rarity IDs above 2 trigger the extra warning in the confirmation text.
-        if (selectedCards.Where(x => x.CardInfoController().Item.Rarity.RarityID > 2).Any())
+        // Rare and higher rarities trigger the extra warning in the confirmation text.
+        if (selectedCards.Where(x => x.CardInfoController().Item.Rarity.RarityID > (int)RarityEnum.Uncommon).Any())
         {
             message += " Rare or greater rarity cards are included.";
         }

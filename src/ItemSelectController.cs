@@ -23,9 +23,9 @@ public class ItemSelectController : ButtonController
 
             var itemImg = this.transform.Find("Image").gameObject;
 
-            // Item type 3 gets the plain image and a quantity label; every other type hides that
+            // A consumable gets the plain image and a quantity label; every other type hides that
             // image and shows the talisman child instead.
-            if (_item.ItemClass.SubType().ItemTypeID == 3)
+            if (_item.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Consumable)
             {
                 // A consumable the player has none of shows "0" rather than failing the dictionary
                 // lookup.
@@ -51,7 +51,7 @@ public class ItemSelectController : ButtonController
             // Selected; the cached choice follows the item type at first use.
             if (_selectedImage == null)
             {
-                if (_item.ItemClass.SubType().ItemTypeID == 3)
+                if (_item.ItemClass.SubType().ItemTypeID == (int)ItemTypeEnum.Consumable)
                 {
                     _selectedImage = this.transform.Find("SelectedImage").gameObject;
                 }

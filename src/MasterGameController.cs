@@ -1,5 +1,6 @@
 using Assets.Data;
 using Assets.Scripts.Data;
+using Assets.Scripts.Utils;
 using Assets.Utils;
 using System;
 using System.Collections.Generic;
@@ -31,7 +32,7 @@ public class MasterGameController : MonoBehaviour
 
         Application.logMessageReceived += Application_logMessageReceived;
         StateManager.Instance.ActionFired += Instance_ActionFired;
-        Screen.SetResolution(1800, 900, true);
+        Screen.SetResolution(Constants.RESOLUTION_WIDTH, Constants.RESOLUTION_HEIGHT, true);
 
         Instance = this;
         StateManager.Instance.dataManager = dataManager;

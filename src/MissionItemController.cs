@@ -29,9 +29,9 @@ public class MissionItemController : MonoBehaviour, IItemController
             missType = MissionTypeDataManager.GetById(item.MissionTypeID);
             dropItem = DropItemDataManager.GetById(item.DropItemID);
             Sprite img = StateManager.Instance.CardImages["DropItems"][dropItem.ImageIndex];
-            // Missions of type 3 show their quantity in the text and count as a single step (0/1
+            // Clear Level missions show their quantity in the text and count as a single step (0/1
             // or 1/1).
-            string txt = missType.MissionTypeID == 3 ? $"{missType.Description} {item.Qty}" : missType.Description;
+            string txt = missType.MissionTypeID == (int)MissionTypeEnum.Clear_Level ? $"{missType.Description} {item.Qty}" : missType.Description;
             SummonItemModel summonItem = dropItem.SummonItemID.HasValue ? SummonItemDataManager.GetById(dropItem.SummonItemID.Value) : null;
             string qtyText = summonItem != null ? $"{GetRewardQty()} {summonItem.Description}" : GetRewardQty().ToString();
 
@@ -49,7 +49,7 @@ public class MissionItemController : MonoBehaviour, IItemController
             btn.interactable = playerMission != null && playerMission.Completed && !playerMission.Received;
 
             int missQty = playerMission != null ? playerMission.CompleteQty : 0;
-            int totalQty = missType.MissionTypeID == 3 ? 1 : item.Qty;
+            int totalQty = missType.MissionTypeID == (int)MissionTypeEnum.Clear_Level ? 1 : item.Qty;
             gameObject.UpdateText("MissionQty", $"{missQty}/{totalQty}");
         }
     }
@@ -58,15 +58,15 @@ public class MissionItemController : MonoBehaviour, IItemController
     {
         int qty = item.DropItemQty.Value;
 
-        if (item.DropItemID == 1)
+        if (item.DropItemID == (int)DropItemEnum.Coins)
         {
-            // Drop item 1 scales with level: +1x per 20 levels. At level 45, 10 becomes 10 * 3 =
+            // Coins scale with level: +1x per 20 levels. At level 45, 10 becomes 10 * 3 =
             // 30.
             qty = qty * (1 + (StateManager.Instance.player.Level / 20));
         }
 
-        // Summon items 4, 5 and 6 are not doubled by the reward boost; everything else is.
-        if (!dropItem.SummonItemID.HasValue || (dropItem.SummonItemID.Value != 6 && dropItem.SummonItemID.Value != 5 && dropItem.SummonItemID.Value != 4))
+        // Talismans and the Legendary Summon are not doubled by the reward boost; all else is.
+        if (!dropItem.SummonItemID.HasValue || (dropItem.SummonItemID.Value != (int)SummonItemEnum.Legendary_Summon && dropItem.SummonItemID.Value != (int)SummonItemEnum.Rare_Talisman && dropItem.SummonItemID.Value != (int)SummonItemEnum.Common_Talisman))
         {
             qty = StateManager.Instance.player.rewardBoostTime > System.DateTime.Now ? qty * 2 : qty;
         }

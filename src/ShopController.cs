@@ -426,7 +426,7 @@ public class ShopController : MonoBehaviour
 
     private void LoadLegendaries()
     {
-        var legs = StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.RarityID == 5).ToList();
+        var legs = StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.RarityID == (int)RarityEnum.Legendary).ToList();
         const float wid = 220;
 
         for (var i = 0; i < legs.Count; i++)
@@ -445,7 +445,7 @@ public class ShopController : MonoBehaviour
     {
         // Epic choices are limited to rarity 4 items whose subtype has item type 1; legendaries
         // use every rarity 5 item.
-        var epics = StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.RarityID == 4 && x.SubType().ItemTypeID == 1).ToList();
+        var epics = StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.RarityID == (int)RarityEnum.Epic && x.SubType().ItemTypeID == (int)ItemTypeEnum.Card).ToList();
         const float wid = 220;
 
         for (var i = 0; i < epics.Count; i++)
@@ -497,12 +497,12 @@ public class ShopController : MonoBehaviour
 
     public void StarterPack()
     {
-        var elveCouple = SummonItemDataManager.GetById(3);
+        var epicSummon = SummonItemDataManager.GetById((int)SummonItemEnum.Epic_Summon);
 
         DeckManager.Instance.ReceiveReward(DropItemEnum.Coins, 10000);
         DeckManager.Instance.ReceiveItem(ItemClassEnum.Potion, 50);
         DeckManager.Instance.ReceiveItem(ItemClassEnum.Revive, 5);
-        var cards = DeckManager.Instance.DoSummon(elveCouple, 5);
+        var cards = DeckManager.Instance.DoSummon(epicSummon, 5);
         StateManager.Instance.canvasController.SetDisplayText("Purchase Successful", 1f);
         // The summon panel opens a second after the success text appears.
         StartCoroutine(ShowCards(cards));

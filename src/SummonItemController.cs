@@ -123,7 +123,7 @@ public class SummonItemController : MonoBehaviour, IItemController
 
         SummonSceneController.Instance.DoSummon(_item, 1, _item.SingleCost);
 
-        if (_item.SummonItemID == 3) MasterGameController.Instance.DoBackup();
+        if (_item.SummonItemID == (int)SummonItemEnum.Epic_Summon) MasterGameController.Instance.DoBackup();
     }
 
     private void MultiSummon()
@@ -151,7 +151,7 @@ public class SummonItemController : MonoBehaviour, IItemController
 
         SummonSceneController.Instance.DoSummon(_item, 5, _item.TenCost);
 
-        if (_item.SummonItemID == 3) MasterGameController.Instance.DoBackup();
+        if (_item.SummonItemID == (int)SummonItemEnum.Epic_Summon) MasterGameController.Instance.DoBackup();
     }
 
     private void Start()
@@ -182,8 +182,8 @@ public class SummonItemController : MonoBehaviour, IItemController
         }
         if (e.Action == "summonmore")
         {
-            // DropItemID 1 sends the player to the platinum shop, anything else to the coin shop.
-            StateManager.Instance.ShopScreen = _item.DropItemID == 1 ? "platinumshop" : "coinshop";
+            // A coin summon sends the player to the platinum shop, anything else to the coin shop.
+            StateManager.Instance.ShopScreen = _item.DropItemID == (int)DropItemEnum.Coins ? "platinumshop" : "coinshop";
             MasterGameController.Instance.ChangeScene("ShopScene");
         }
         if (e.Action == "summontoomanyconfirm")

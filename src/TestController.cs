@@ -60,9 +60,9 @@ public class TestController : MonoBehaviour
                     player.Items.Add(DropItemEnum.Green_Orb, 1000);
                     player.Items.Add(DropItemEnum.Golden_Orb, 1000);
 
-                    // Grants one fresh copy of every item class whose subtype is not type 3, at
+                    // Grants one fresh copy of every item class that is not a consumable, at
                     // level 1 with no XP.
-                    player.GameItems.AddRange(StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.SubType().ItemTypeID != 3).Select(x => new PlayerItem
+                    player.GameItems.AddRange(StateManager.Instance.dataManager.ItemClassData.Data.Where(x => x.SubType().ItemTypeID != (int)ItemTypeEnum.Consumable).Select(x => new PlayerItem
                     {
                         Cooldown = x.CooldownStart ?? 0,
                         ItemClass = x,

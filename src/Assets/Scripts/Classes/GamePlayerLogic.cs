@@ -45,13 +45,13 @@ namespace Assets.Scripts.Classes
         }
 
         /// <summary>
-        /// Returns true only for subtype 12, the same test the warrior uses to hold a staged card
-        /// as a boost.
+        /// Returns true only for the Boost subtype, the same test the warrior uses to hold a staged
+        /// card as a boost.
         /// </summary>
         public bool ItemStaged(CardModel card)
         {
             Class.ItemStaged(card);
-            return card.playerItem.ItemClass.ItemSubTypeID.Value == 12;
+            return card.playerItem.ItemClass.ItemSubTypeID.Value == (int)ItemSubTypeEnum.Boost;
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace Assets.Scripts.Classes
 
         public void ItemStaged(CardModel card)
         {
-            if(card.playerItem.ItemClass.ItemSubTypeID.Value == 12)
+            if(card.playerItem.ItemClass.ItemSubTypeID.Value == (int)ItemSubTypeEnum.Boost)
             {
                 boosts.Add(card);
             }
@@ -161,9 +161,9 @@ namespace Assets.Scripts.Classes
             if (IsWeapon(itemSubType.ItemSubTypeID))
             {
                 DmgBoss(card.playerItem);
-                // The Thor stun applies only to items of type 1, and its duration is the Thor
+                // The Thor stun applies only to cards, and its duration is the Thor
                 // card's value.
-                if (thor.Count > 0 && itemSubType.ItemTypeID == 1)
+                if (thor.Count > 0 && itemSubType.ItemTypeID == (int)ItemTypeEnum.Card)
                 {
                     EffectLogic.ApplyEffect(new GameEffect(EffectEnum.Stun, 0, thor[0].playerItem.Value));
                 }
@@ -285,7 +285,7 @@ namespace Assets.Scripts.Classes
             }
 
             var vamp = boss.GetDebuff(BossDebuffs.Leech);
-            var leech = item.ItemClass.ItemClassEffects.Where(x => x.EffectID == 14).FirstOrDefault();
+            var leech = item.ItemClass.ItemClassEffects.Where(x => x.EffectID == (int)EffectEnum.Leech).FirstOrDefault();
             // The class leech procs with a Pct% chance; when it does, it heals for the full HP
             // damage.
             if(leech != null && leech.Pct < 100 && Random.Range(1, 101) <= (100 - leech.Pct)){
