@@ -104,8 +104,7 @@ namespace Assets.Scripts.Data
 
         public bool SaveData()
         {
-            // The file name works out to "playerDataData.json" under persistentDataPath.
-            var filePath = Path.Combine(Application.persistentDataPath, $"{"playerData"}Data.json");
+            var filePath = Path.Combine(Application.persistentDataPath, "playerDataData.json");
             // The JSON is encrypted with the player's UniqueID as the key, so that id has to be
             // known before the file can be read.
             var dataAsJson = Crypto.EncryptStringAES(JsonConvert.SerializeObject(player), player.UniqueID);
